@@ -4,7 +4,6 @@
 using EVP;
 using StandIn;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 public static class Program
 {

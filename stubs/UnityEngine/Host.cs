@@ -105,7 +105,7 @@ namespace StandIn
             frame++;
             Time.deltaTime = FrameTime * Time.timeScale;
             time += Time.deltaTime;
-            List<MonoBehaviour> scripts = objects.ToList().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            List<MonoBehaviour> scripts = objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
             foreach (MonoBehaviour b in scripts.Where(b => b.live && !b.started))
             {
                 b.started = true;
