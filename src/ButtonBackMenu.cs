@@ -36,8 +36,7 @@ public class ButtonBackMenu : MonoBehaviour
     /// </summary>
     public void OnPress(bool d)
     {
-        bool flag = d;
-        if (flag)
+        if (d)
         {
             // The click sound plays on every press, even if no page is active and nothing changes.
             soundBman.GetComponent<AudioSource>().Play();

@@ -46,8 +46,7 @@ public class ButtonForwardLevels : MonoBehaviour
 	/// </summary>
 	private void OnPress(bool d)
 	{
-		bool flag = d;
-		if (flag)
+		if (d)
 		{
 			// The sound also plays on page 17, which has no branch and stays put.
 			this.soundBman.GetComponent<AudioSource>().Play();

@@ -4,8 +4,7 @@ public class ButtonRestartSoper : MonoBehaviour
 {
 	private void OnPress(bool d)
 	{
-		bool flag = d;
-		if (flag)
+		if (d)
 		{
 			// Reloads the current scene without touching the restart count or ads.
 			Application.LoadLevelAsync(Application.loadedLevelName);

@@ -10,13 +10,11 @@ public class ButtonSettingsCar : MonoBehaviour
     /// </summary>
     public void OnPress(bool d)
     {
-        bool flag = d;
-        if (flag)
+        if (d)
         {
             // A destroyed Unity object compares equal to null, so the next press creates the panel
             // again.
-            bool flag2 = UIset == null;
-            if (flag2)
+            if (UIset == null)
             {
                 UIset = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UIsettingsCar"));
                 // CarPitsLowBtn finds and destroys the panel by this exact name.
@@ -31,8 +29,7 @@ public class ButtonSettingsCar : MonoBehaviour
 
     private void Update()
     {
-        bool keyDown = Input.GetKeyDown(KeyCode.Escape);
-        if (keyDown)
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             OnPress(true);
         }

@@ -9,6 +9,6 @@ public class CameraDista : MonoBehaviour
 		this.GM = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManag>();
 		// The far clip plane is read once in Awake, so later changes to CameraViewDistance are not
 		// applied.
-		base.gameObject.GetComponent<Camera>().farClipPlane = (float)this.GM.CameraViewDistance;
+		base.gameObject.GetComponent<Camera>().farClipPlane = this.GM.CameraViewDistance;
 	}
 }

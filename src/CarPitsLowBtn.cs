@@ -9,11 +9,9 @@ public class CarPitsLowBtn : MonoBehaviour
 
 	private void OnPress(bool d)
 	{
-		bool flag = d;
-		if (flag)
+		if (d)
 		{
-			bool flag2 = base.gameObject.name.Equals("ButtonMenu");
-			if (flag2)
+			if (base.gameObject.name.Equals("ButtonMenu"))
 			{
 				// Time.timeScale carries over scene loads, so it is reset before loading the menu.
 				Time.timeScale = 1f;
@@ -21,8 +19,7 @@ public class CarPitsLowBtn : MonoBehaviour
 			}
 			else
 			{
-				bool flag3 = base.gameObject.name.Equals("ButtonContinue");
-				if (flag3)
+				if (base.gameObject.name.Equals("ButtonContinue"))
 				{
 					// Looks the panel up by the name that ButtonSettingsCar gives it.
 					UnityEngine.Object.Destroy(GameObject.Find("UISettingsCar"));

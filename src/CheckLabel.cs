@@ -11,8 +11,7 @@ public class CheckLabel : MonoBehaviour
 	private void OnEnable()
 	{
 		this.GM = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManag>();
-		bool showLabelLaps = this.GM.showLabelLaps;
-		if (showLabelLaps)
+		if (this.GM.showLabelLaps)
 		{
 			base.GetComponent<UILabel>().text = "LAPS: 0/" + this.GM.numberLaps.ToString();
 		}

@@ -13,8 +13,7 @@ public class bridge1 : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // The car collider needs a grandparent with a Rigidbody. Only a mass over 1100 counts.
-        bool flag = other.transform.tag.Equals("Car") && other.transform.parent.parent.GetComponent<Rigidbody>().mass > 1100f;
-        if (flag)
+        if (other.transform.tag.Equals("Car") && other.transform.parent.parent.GetComponent<Rigidbody>().mass > 1100f)
         {
             GetComponent<AudioSource>().Play();
             // The support sinks again on every heavy entry and is never raised.

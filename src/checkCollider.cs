@@ -14,16 +14,14 @@ public class checkCollider : MonoBehaviour
 
 	private void OnTriggerEnter(Collider other)
 	{
-		bool flag = other.transform.tag.Equals("Car");
-		if (flag)
+		if (other.transform.tag.Equals("Car"))
 		{
 			// Turning the collider off makes one pass count only once.
 			base.transform.GetComponent<Collider>().enabled = false;
 			this.kolch++;
 			// For example, with kolvoToCkeck at 3, it takes three passes at least ten seconds
 			// apart.
-			bool flag2 = this.kolch >= this.kolvoToCkeck;
-			if (flag2)
+			if (this.kolch >= this.kolvoToCkeck)
 			{
 				this.checkeded = true;
 			}
@@ -35,13 +33,11 @@ public class checkCollider : MonoBehaviour
 	{
 		// Each counted pass creates a new copy of UIcheck.
 		UnityEngine.Object.Instantiate(this.UIcheck, this.UIcheck.position, this.UIcheck.rotation);
-		bool flag = !this.checkeded;
-		if (flag)
+		if (!this.checkeded)
 		{
 			// Once checkeded is set, the collider stays off for good.
 			yield return new WaitForSeconds(10f);
 			base.transform.GetComponent<Collider>().enabled = true;
 		}
-		yield break;
 	}
 }

@@ -49,11 +49,11 @@ namespace EVP
 
 		private void OnDisable()
 		{
-			if ((bool)pedalLeft)
+			if (pedalLeft)
 			{
 				pedalLeft.SetActive(true);
 			}
-			if ((bool)pedalRight)
+			if (pedalRight)
 			{
 				pedalRight.SetActive(false);
 			}
