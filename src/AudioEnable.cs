@@ -8,10 +8,10 @@ public class AudioEnable : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		base.StartCoroutine(CEN(1f));
+		base.StartCoroutine(RaiseVolume(1f));
 	}
 
-	private IEnumerator CEN(float waitingTime)
+	private IEnumerator RaiseVolume(float waitingTime)
 	{
 		yield return new WaitForSeconds(1f);
 		base.gameObject.GetComponent<AudioSource>().volume = 0.5f;

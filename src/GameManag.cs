@@ -79,7 +79,7 @@ public class GameManag : MonoBehaviour {
             {
                 // The player car spawns at carPosition, turned 90° about Y. In tutorial mode no
                 // car spawns and TempCamera is kept.
-                Transform AICar = Instantiate(carPrefab, carPosition, Quaternion.Euler(0f, 90f, 0f));
+                Instantiate(carPrefab, carPosition, Quaternion.Euler(0f, 90f, 0f));
                 Destroy(GameObject.FindWithTag("TempCamera"));
             }
             else
@@ -142,10 +142,10 @@ public class GameManag : MonoBehaviour {
         }
         if (tutor)
         {
-            StartCoroutine(CEN(1.0f));
+            StartCoroutine(ShowTutor(1.0f));
         }
     }
-    IEnumerator CEN(float waitingTime)
+    IEnumerator ShowTutor(float waitingTime)
     {
         // The tutor object appears 2 s after the scene starts.
         yield return new WaitForSeconds(2.0f);

@@ -25,22 +25,22 @@ public class FinishCubeSoper : MonoBehaviour {
 
 			// Assumes the tagged collider sits two levels below the car root; a collider without a
 			// grandparent throws here. Only a car whose grandparent is not tagged MainCar takes
-			// this branch, which runs CEN and unlocks the next level.
+			// this branch, which runs WinLevel and unlocks the next level.
 			if (other.transform.parent.parent.tag.Equals("MainCar") == false) {
 				GetComponent<AudioSource> ().Play();
 				// Disabling the trigger makes only the first arrival count; later cars crossing
 				// the line do nothing.
 				transform.GetComponent<Collider>().enabled = false;
-				var temp = GameObject.FindGameObjectWithTag("MainCar").GetComponent<VehicleMobileInput>();
-				temp.reverse = false;
-				temp.parking = true;
+				var vm = GameObject.FindGameObjectWithTag("MainCar").GetComponent<VehicleMobileInput>();
+				vm.reverse = false;
+				vm.parking = true;
 					Destroy(GameObject.FindGameObjectWithTag("DashBoard"));
 				// Every CarCam camera is switched off, not only the player's, so none keeps
 				// rendering over the result screen.
-				GameObject[] cars = GameObject.FindGameObjectsWithTag("CarCam");
-					for(int i = 0; i < cars.Length; i++)
+				GameObject[] carscams = GameObject.FindGameObjectsWithTag("CarCam");
+					for(int i = 0; i < carscams.Length; i++)
 					{
-						cars[i].GetComponent<Camera>().enabled=false;
+						carscams[i].GetComponent<Camera>().enabled=false;
 					}
 			
 				// Clearing the target stops the main camera from following any car.
@@ -48,31 +48,31 @@ public class FinishCubeSoper : MonoBehaviour {
 				// Retagging means this collider no longer matches the "Car" check.
 				other.tag="Untagged";
 				
-				StartCoroutine(CEN(1.0f));
+				StartCoroutine(WinLevel(1.0f));
 				
-					var mainCar = GameObject.FindGameObjectWithTag ("soper");
+					var soperCar = GameObject.FindGameObjectWithTag ("soper");
 					// The AI car's random input is switched off before full brake and zero
 					// throttle are applied.
-					mainCar.GetComponent<VehicleRandomInput> ().enabled = false; 
-					mainCar.GetComponent<VehicleController> ().brakeInput = 1; 
-					mainCar.GetComponent<VehicleController> ().throttleInput = 0; 
+					soperCar.GetComponent<VehicleRandomInput> ().enabled = false; 
+					soperCar.GetComponent<VehicleController> ().brakeInput = 1; 
+					soperCar.GetComponent<VehicleController> ().throttleInput = 0; 
 				tempCar=other.transform.parent.parent.gameObject;
 
 			} else {
 				// Reached when the crossing car's grandparent is tagged MainCar; this branch runs
-				// CENLOSE.
+				// LoseLevel.
 				GetComponent<AudioSource> ().Play();
 				transform.GetComponent<Collider>().enabled = false;
 
 					var mainCar = GameObject.FindGameObjectWithTag ("MainCar");
 					mainCar.GetComponent<VehicleMobileInput> ().reverse = false; 
 					mainCar.GetComponent<VehicleMobileInput> ().parking = true; 
-					StartCoroutine(CENLOSE(1.0f));
+					StartCoroutine(LoseLevel(1.0f));
 					Destroy(GameObject.FindGameObjectWithTag("DashBoard"));
-					GameObject[] cars = GameObject.FindGameObjectsWithTag("CarCam");
-					for(int i = 0; i < cars.Length; i++)
+					GameObject[] carscams = GameObject.FindGameObjectsWithTag("CarCam");
+					for(int i = 0; i < carscams.Length; i++)
 					{
-						cars[i].GetComponent<Camera>().enabled=false;
+						carscams[i].GetComponent<Camera>().enabled=false;
 					}
 			
 					cam.GetComponent<VehicleCameraController>().target=null;
@@ -82,10 +82,10 @@ public class FinishCubeSoper : MonoBehaviour {
 					mainCar.GetComponent<VehicleController> ().brakeInput = 1; 
 					mainCar.GetComponent<VehicleController> ().throttleInput = 0; 
 					
-					var mainCar2 = GameObject.FindGameObjectWithTag ("soper");
-					mainCar2.GetComponent<VehicleRandomInput> ().enabled = false; 
-					mainCar2.GetComponent<VehicleController> ().brakeInput = 1; 
-					mainCar2.GetComponent<VehicleController> ().throttleInput = 0;
+					var soperCar = GameObject.FindGameObjectWithTag ("soper");
+					soperCar.GetComponent<VehicleRandomInput> ().enabled = false; 
+					soperCar.GetComponent<VehicleController> ().brakeInput = 1; 
+					soperCar.GetComponent<VehicleController> ().throttleInput = 0;
 				
 				other.tag="Untagged";
 			}
@@ -94,7 +94,7 @@ public class FinishCubeSoper : MonoBehaviour {
 		/// <summary>
 		/// Waits 1.5 s, may show an ad, then spawns YouLoseRoot at EndRoot's position and rotation.
 		/// </summary>
-		IEnumerator CENLOSE(float waitingTime ) {
+		IEnumerator LoseLevel(float waitingTime ) {
 			yield return new WaitForSeconds (1.5f);
 			// PlayerPrefs.GetInt returns 0 for a missing key, so the ad shows unless either flag
 			// has been set to a non-zero value.
@@ -107,7 +107,7 @@ public class FinishCubeSoper : MonoBehaviour {
 		/// Win sequence: unlocks the next level at once, then after 1.5 s may show an ad and spawns
 		/// a copy of EndRoot at its own pose, and 1 s later removes the smoke.
 		/// </summary>
-		IEnumerator CEN(float waitingTime ) {
+		IEnumerator WinLevel(float waitingTime ) {
 			
 			// Unlocking depends on the exact scene name: "levelN" sets key "level(N+1)" to 1, e.g.
 			// "level7" sets "level8". Only level1 to level100 are handled, so level100 sets

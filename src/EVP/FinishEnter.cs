@@ -53,8 +53,9 @@ namespace EVP
                     // result, later failed entries show no hint at all.
                     lostGruz = true;
                     Instantiate(GruzRed, GruzRed.position, GruzRed.rotation);
-                    // Only ShowAd is checked here, while the completion ad in CEN also needs
-                    // ShowAdpressed to be 0. An unset key reads as 0, so the ad shows by default.
+                    // Only ShowAd is checked here, while the completion ad in FinishLevel also
+                    // needs ShowAdpressed to be 0. An unset key reads as 0, so the ad shows by
+                    // default.
                     if (PlayerPrefs.GetInt("ShowAd") == 0)
                     {
                         GoogleMobileAd.ShowInterstitialAd();
@@ -104,15 +105,15 @@ namespace EVP
                     {
                         carscams[i].GetComponent<Camera>().enabled = false;
                     }
-                    // Detaches the main camera from the car before CEN destroys it.
+                    // Detaches the main camera from the car before FinishLevel destroys it.
                     cam.GetComponent<VehicleCameraController>().target = null;
                     other.tag = "Untagged";
-                    // CEN runs synchronously up to its first yield, so the next level is unlocked
-                    // before this call returns. tempCar is assigned below and first read 4 s
-                    // later.
-                    StartCoroutine(CEN(1.0f));
+                    // FinishLevel runs synchronously up to its first yield, so the next level is
+                    // unlocked before this call returns. tempCar is assigned below and first read
+                    // 4 s later.
+                    StartCoroutine(FinishLevel(1.0f));
                     // The trigger collider must sit exactly two levels below the car's root
-                    // object, because that root is what CEN destroys.
+                    // object, because that root is what FinishLevel destroys.
                     tempCar = other.transform.parent.parent.gameObject;
                 }
                 else
@@ -202,7 +203,7 @@ namespace EVP
         /// Runs once per finish. Timeline from the call: unlock at once, ad and EndRoot at 1.5 s,
         /// smoke removed at 2.5 s, car destroyed at 4.0 s.
         /// </summary>
-        IEnumerator CEN(float waitingTime)
+        IEnumerator FinishLevel(float waitingTime)
         {
 
             // Scene "levelN" unlocks "level(N+1)" by writing 1 under that key, for N from 1 to
